@@ -146,6 +146,7 @@ public class DeleteBall : MonoBehaviour {
         rb = GetComponent<Rigidbody>();
         cam = Camera.main;
         cam.fieldOfView = 60f;
+        StartCoroutine(DefaultCamera());
         TopScore = 0;
         BottomScore = 0;
         Omote = true;
@@ -448,11 +449,10 @@ public class DeleteBall : MonoBehaviour {
             audioSource.PlayOneShot(FallSE);
             ActionLabel.text = "FOUL BALL!";
             StartCoroutine(DeleteActionLabel());
-            // A foul counts as a strike, but DrawText has no picture for three strikes. The check
-            // on the next line leaves the value unchanged, so a foul on two strikes raises the
-            // count to 3. The following strike then reaches 4, which still passes the >= 3 test.
+            // A foul counts as a strike, but never the third: a foul on two strikes leaves the
+            // count at two.
             Strike++;
-            if (Strike == 2)
+            if (Strike == 3)
                 Strike = 2;
             shootSwitch = true;
         }
