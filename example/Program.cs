@@ -49,7 +49,7 @@ public static class Program
             }
             return Error("no button " + argument + " in this scene");
         }
-        if (line.Trim() == "mouse down" || line.Trim() == "mouse up")
+        if (words[0] == "mouse" && (argument == "down" || argument == "up"))
         {
             Engine.mouseButton = argument == "down";
             return Output();

@@ -126,21 +126,24 @@ namespace DG.Tweening
             {
                 List<Vector3> points = new List<Vector3> { target.position };
                 points.AddRange(path);
+                float[] parts = new float[points.Count];
                 float length = 0f;
                 for (int i = 1; i < points.Count; i++)
-                    length += Vector3.Distance(points[i - 1], points[i]);
+                {
+                    parts[i] = Vector3.Distance(points[i - 1], points[i]);
+                    length += parts[i];
+                }
                 return delegate (float t)
                 {
                     float left = t * length;
                     for (int i = 1; i < points.Count; i++)
                     {
-                        float part = Vector3.Distance(points[i - 1], points[i]);
-                        if (part > 0f && left <= part)
+                        if (parts[i] > 0f && left <= parts[i])
                         {
-                            target.position = Vector3.Lerp(points[i - 1], points[i], left / part);
+                            target.position = Vector3.Lerp(points[i - 1], points[i], left / parts[i]);
                             return;
                         }
-                        left -= part;
+                        left -= parts[i];
                     }
                     target.position = points[points.Count - 1];
                 };
