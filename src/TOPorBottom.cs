@@ -22,15 +22,16 @@ public class TOPorBottom : MonoBehaviour
     public void Click_TOP()
     {
         IsTop = true;
+        IsBottom = false;
         audioSource.PlayOneShot(ClickSE);
-        // Only one flag becomes true. A second click before the scene loads could set both, and
-        // the game checks IsTop first.
+        // Only one flag is true: a second click before the scene loads leaves the last choice.
         Invoke("PlayBall", 0.5f);
     }
 
     public void Click_Bottom()
     {
         IsBottom = true;
+        IsTop = false;
         audioSource.PlayOneShot(ClickSE);
         Invoke("PlayBall", 0.5f);
     }

@@ -46,6 +46,13 @@ public class MenuTests
         Assert.True(TOPorBottom.IsBottom);
 
         Program.Start("TOPorBottom");
+        Program.Do("click Click_TOP");
+        Program.Do("wait 0.2");
+        Program.Do("click Click_Bottom");
+        Assert.Contains("scene BaseBall", Program.Do("wait 0.5"));
+        Assert.False(TOPorBottom.IsTop);
+
+        Program.Start("TOPorBottom");
         Program.Do("click Click_RETURN");
         Assert.Contains("scene ModeSelect", Program.Do("wait 0.5"));
     }
