@@ -346,15 +346,15 @@ public class SwingBat : MonoBehaviour
         }
         // Outside the window the bat turns back, so the CPU makes one swing per pitch as the ball
         // passes.
-        if (pos_z > (float)zMax)
+        if (pos_z > zMax)
         {
             Modosu();
         }
-        else if (pos_z <= (float)zMax && pos_z >= (float)zMin)
+        else if (pos_z <= zMax && pos_z >= zMin)
         {
             Swing();
         }
-        else if (pos_z < (float)zMin)
+        else if (pos_z < zMin)
         {
             Modosu();
         }
