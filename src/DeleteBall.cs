@@ -816,23 +816,23 @@ public class DeleteBall : MonoBehaviour {
             // was.
             if (TOPorBottom.IsTop && Omote)
                 AttackLabel.text = "<color=#990000>YOU</color>\n BATTING!";
-            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == 0)
+            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.EASY)
                 AttackLabel.text = "<color=#000099>CPU[EASY]</color>\n BATTING!";
-            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == 1)
+            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.NORMAL)
                 AttackLabel.text = "<color=#000099>CPU[NORMAL]</color>\n BATTING!";
-            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == 2)
+            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.HARD)
                 AttackLabel.text = "<color=#000099>CPU[HARD]</color>\n BATTING!";
-            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == 3)
+            if (TOPorBottom.IsTop && !Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.DEVIL)
                 AttackLabel.text = "<color=#000099>CPU[EXPERT]</color>\n BATTING!";
             if (TOPorBottom.IsBottom && !Omote)
                 AttackLabel.text = "<color=#000099>YOU</color>\n BATTING!";
-            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == 0)
+            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.EASY)
                 AttackLabel.text = "<color=#990000>CPU[EASY]</color>\n BATTING!";
-            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == 1)
+            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.NORMAL)
                 AttackLabel.text = "<color=#990000>CPU[NORMAL]</color>\n BATTING!";
-            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == 2)
+            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.HARD)
                 AttackLabel.text = "<color=#990000>CPU[HARD]</color>\n BATTING!";
-            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == 3)
+            if (TOPorBottom.IsBottom && Omote && ModeSelect.CPU_Mode == (int)ModeSelect.CPU_LV.DEVIL)
                 AttackLabel.text = "<color=#990000>CPU[EXPERT]</color>\n BATTING!";
         }
     }
