@@ -258,7 +258,7 @@ public class DeleteBall : MonoBehaviour {
         // sent back to the pitching spot, and one swing flag is raised for the side now batting.
         // Which flag depends on whether the human bats this half or, in two-player mode, always
         // the player flag.
-        if (collision.gameObject.tag != "Ground" & (collision.gameObject.tag != "Bat"))
+        if (collision.gameObject.tag != "Ground" && collision.gameObject.tag != "Bat")
         {
             rb.velocity = Vector3.zero;
             rb.angularVelocity = Vector3.zero;
