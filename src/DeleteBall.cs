@@ -633,7 +633,7 @@ public class DeleteBall : MonoBehaviour {
             StartCoroutine(DeleteActionLabel());
             // Four shifts carry the batter from index 1 to index 5 and every runner past home. A
             // grand slam fills 5 through 8, which the loop below scores as four runs.
-            for (int i2 = 0; i2 < 4; i2++)
+            for (int shift = 0; shift < 4; shift++)
             {
                 for (int n = 9; n >= 1; n--)
                     Base[n] = Base[n - 1];
